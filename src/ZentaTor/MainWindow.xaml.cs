@@ -111,18 +111,18 @@ namespace ZentaTor
         /// </summary>
         void Initialize()
         {
-            _api = DolbyGateway.Instance.DAXMgr;
+            _api = FentetiaGateway.Instance.DAXMgr;
 
             // Start listening to API events to take care of dolby api server crashes
-            DolbyGateway.Instance.APIServiceExited += new Action(Instance_APIServiceExited);
+            FentetiaGateway.Instance.APIServiceExited += new Action(Instance_APIServiceExited);
 
             // Each read is shielded. A COMException shows an error and ends the application with
             // exit code 2.
-            ShieldAction(() => enabledStateAtStartup = _api.DolbyEnable);
+            ShieldAction(() => enabledStateAtStartup = _api.FentetiaEnable);
             ShieldAction(() => profileActiveAtStartup = _api.ActiveProfile);
 
           
-            _viewModel.IsDolbyOn = _api.DolbyEnable;
+            _viewModel.IsDolbyOn = _api.FentetiaEnable;
 
         }
 
@@ -155,7 +155,7 @@ namespace ZentaTor
             ShieldAction(() => { _api.ActiveProfile = _viewModel.CurPlayItem.ProfileValue; });
 
             _viewModel.IsDolbyOn = true;
-            ShieldAction(() => _api.DolbyEnable = true);
+            ShieldAction(() => _api.FentetiaEnable = true);
 
         }
 
@@ -322,7 +322,7 @@ namespace ZentaTor
                 if (_viewModel.CurPosition.Seconds % 10 == 0 && switchDiscard == 0)
                 {
                     _viewModel.IsDolbyOn = !_viewModel.IsDolbyOn;
-                    ShieldAction(() => _api.DolbyEnable = _viewModel.IsDolbyOn);
+                    ShieldAction(() => _api.FentetiaEnable = _viewModel.IsDolbyOn);
                     switchDiscard++;
                     return;
                 }
@@ -378,7 +378,7 @@ namespace ZentaTor
         private void manual_off_MouseDown(object sender, MouseButtonEventArgs e)
         {
             _viewModel.IsDolbyOn = true;
-            ShieldAction(() => _api.DolbyEnable = true);
+            ShieldAction(() => _api.FentetiaEnable = true);
             // Stopping before starting restarts the full 20-second interval on every tap.
             _switchToAutoModeTimer.Stop();
             _switchToAutoModeTimer.Start();
@@ -386,7 +386,7 @@ namespace ZentaTor
         private void manual_on_MouseDown(object sender, MouseButtonEventArgs e)
         {
             _viewModel.IsDolbyOn = false;
-            ShieldAction(() => _api.DolbyEnable = false);
+            ShieldAction(() => _api.FentetiaEnable = false);
             _switchToAutoModeTimer.Stop();
             _switchToAutoModeTimer.Start();
         }
@@ -476,7 +476,7 @@ namespace ZentaTor
                     try
                     {
                         _api.ActiveProfile = profileActiveAtStartup;
-                        _api.DolbyEnable = enabledStateAtStartup;
+                        _api.FentetiaEnable = enabledStateAtStartup;
                     }
                     catch /* ignored */
                     {

@@ -12,5 +12,10 @@ namespace ZentaTor
         {
             return value;
         }
+
+        public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
+        {
+            return value;
+        }
     }
 }
