@@ -106,7 +106,7 @@ namespace ZentaTor
         public double PositionWidth
         {
             get {
-                if (_thisWnd == null) return 0;
+                if (_thisWnd == null || this.DurationSecs == 0) return 0;
                 double maxWidth = _thisWnd.SliderTrack.ActualWidth;
                 // For example, a 400-wide track at 17 s of 68 s gives 400 × 17 / 68 = 100.
                 double result = maxWidth * this.PositionSecs / this.DurationSecs;
@@ -122,6 +122,7 @@ namespace ZentaTor
             OnPropertyChanged("Duration");
             OnPropertyChanged("DispDuration");
             OnPropertyChanged("DurationSecs");
+            OnPropertyChanged("PositionWidth");
             }
         }
 
@@ -146,7 +147,8 @@ namespace ZentaTor
         }
 
         /// <summary>
-        /// Exceptions from building the list are swallowed here.
+        /// A failure to build the list is raised with its cause, so it is not mistaken for a later
+        /// null reference.
         /// </summary>
         private void Initialize()
         {
@@ -154,8 +156,9 @@ namespace ZentaTor
             {
                 _items = MediaItems.LoadInStoreDemoContent();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                throw new InvalidOperationException("Loading the demo content failed.", ex);
             }
         }
 
