@@ -107,9 +107,10 @@ namespace ZentaTor
             }
         }
         /// <summary>
-        /// Initializes the state of the window and its controls.
+        /// Initializes the state of the window and its controls. On a reconnect the state captured
+        /// at startup is kept, so closing restores it and not what the demo set.
         /// </summary>
-        void Initialize()
+        void Initialize(bool reconnect = false)
         {
             _api = FentetiaGateway.Instance.DAXMgr;
 
@@ -118,18 +119,21 @@ namespace ZentaTor
 
             // Each read is shielded. A COMException shows an error and ends the application with
             // exit code 2.
-            ShieldAction(() => enabledStateAtStartup = _api.FentetiaEnable);
-            ShieldAction(() => profileActiveAtStartup = _api.ActiveProfile);
+            if (!reconnect)
+            {
+                ShieldAction(() => enabledStateAtStartup = _api.FentetiaEnable);
+                ShieldAction(() => profileActiveAtStartup = _api.ActiveProfile);
+            }
 
           
-            _viewModel.IsDolbyOn = _api.FentetiaEnable;
+            ShieldAction(() => _viewModel.IsDolbyOn = _api.FentetiaEnable);
 
         }
 
 
         void Instance_APIServiceExited()
         {
-            Initialize();
+            Initialize(true);
         }
 
 
@@ -537,7 +541,7 @@ namespace ZentaTor
             this.isShowingMessageBox = true;
             Window dummyWindow = new Window() { Width = 0, Height = 0, ShowInTaskbar = false, WindowStyle = WindowStyle.None, Focusable = false, ResizeMode = ResizeMode.NoResize };
             dummyWindow.Show();
-            MessageBoxResult result = MessageBox.Show(dummyWindow, messageBoxText, ProductName, button, MessageBoxImage.Exclamation);
+            MessageBoxResult result = MessageBox.Show(dummyWindow, messageBoxText, ProductName, button, icon);
             dummyWindow.Close();
             this.isShowingMessageBox = false;
 
