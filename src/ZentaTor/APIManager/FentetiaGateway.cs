@@ -44,8 +44,15 @@ namespace ZentaTor.APIManager
                 {
                     Action waitExit = () =>
                     {
-                        Process process = Process.GetProcessById(apiPID);
-                        process.WaitForExit();
+                        try
+                        {
+                            Process process = Process.GetProcessById(apiPID);
+                            process.WaitForExit();
+                        }
+                        catch (ArgumentException)
+                        {
+                            // The service has already exited.
+                        }
 
                         OnAPIServiceExited();
                     };
@@ -54,8 +61,10 @@ namespace ZentaTor.APIManager
                     waitExit.BeginInvoke(null, null);
                 }
 
-                // Re-registers this process as an active client every 4 seconds.
+                // Re-registers this process as an active client every 4 seconds. The handler is
+                // removed first so a reconnect does not add it twice.
                 _heartbeatTimer.Interval = new TimeSpan(0, 0, 4);
+                _heartbeatTimer.Tick -= heartbeatTimer_Tick;
                 _heartbeatTimer.Tick += heartbeatTimer_Tick;
                 _heartbeatTimer.Start();
             }
