@@ -71,10 +71,10 @@ namespace ZentaTor
 
             // Each storyboard is begun and stopped once, so later Stop and GetCurrentState calls
             // in ShowToolbar and HideToolbar act on storyboards that have already been applied.
-            Storyboard story = this.Resources["HideToolbarStoryboard"] as Storyboard;
-            story.Begin(); story.Stop();
-            Storyboard story1 = this.Resources["ShowToolbarStoryboard"] as Storyboard;
-            story1.Begin(); story1.Stop();
+            Storyboard hideStoryboard = this.Resources["HideToolbarStoryboard"] as Storyboard;
+            hideStoryboard.Begin(); hideStoryboard.Stop();
+            Storyboard showStoryboard = this.Resources["ShowToolbarStoryboard"] as Storyboard;
+            showStoryboard.Begin(); showStoryboard.Stop();
 
             // This timer polls the playback position twice a second. It is started and stopped
             // only through IsPlaying, in _viewModel_PropertyChanged.
@@ -228,23 +228,23 @@ namespace ZentaTor
         void ShowToolbar()
         {
             _toolbarTimer.Stop();
-            Storyboard story = this.Resources["HideToolbarStoryboard"] as Storyboard;
-            story.Stop();
-            Storyboard story1 = this.Resources["ShowToolbarStoryboard"] as Storyboard;
-            if (story1.GetCurrentState() != ClockState.Active)
+            Storyboard hideStoryboard = this.Resources["HideToolbarStoryboard"] as Storyboard;
+            hideStoryboard.Stop();
+            Storyboard showStoryboard = this.Resources["ShowToolbarStoryboard"] as Storyboard;
+            if (showStoryboard.GetCurrentState() != ClockState.Active)
             {
-                story1.Begin();
+                showStoryboard.Begin();
             }
             _toolbarTimer.Start();
         }
         void HideToolbar()
         {
             _toolbarTimer.Stop();
-            Storyboard story1 = this.Resources["ShowToolbarStoryboard"] as Storyboard;
-            story1.Stop();
+            Storyboard showStoryboard = this.Resources["ShowToolbarStoryboard"] as Storyboard;
+            showStoryboard.Stop();
 
-            Storyboard story = this.Resources["HideToolbarStoryboard"] as Storyboard;
-            story.Begin();
+            Storyboard hideStoryboard = this.Resources["HideToolbarStoryboard"] as Storyboard;
+            hideStoryboard.Begin();
         }
 
         protected override void OnKeyDown(KeyEventArgs e)

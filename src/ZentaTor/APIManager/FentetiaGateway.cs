@@ -83,8 +83,8 @@ namespace ZentaTor.APIManager
                     System.Windows.MessageBox.Show(mainWindow, GalviVia2Strings.MultiLangs.IDS_COMPONENTS_CHANGED_MSG, MainWindow.ProductName);
                 }
 
-                Process[] processlist1 = Process.GetProcessesByName("GalviVia2TrayIcon");
-                foreach (Process process in processlist1)
+                Process[] processlist = Process.GetProcessesByName("GalviVia2TrayIcon");
+                foreach (Process process in processlist)
                 {
                     process.Kill();
                 }
