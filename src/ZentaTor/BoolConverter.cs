@@ -30,8 +30,7 @@ namespace ZentaTor
         {
             // Only Visible maps back to true, whatever IsFalseDisplay is; Hidden and Collapsed
             // both map to false.
-            Visibility visibl = (Visibility)value;
-            return visibl == Visibility.Visible;
+            return (Visibility)value == Visibility.Visible;
         }
     }
 }

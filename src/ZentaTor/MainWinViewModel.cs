@@ -109,8 +109,7 @@ namespace ZentaTor
                 if (_thisWnd == null || this.DurationSecs == 0) return 0;
                 double maxWidth = _thisWnd.SliderTrack.ActualWidth;
                 // For example, a 400-wide track at 17 s of 68 s gives 400 × 17 / 68 = 100.
-                double result = maxWidth * this.PositionSecs / this.DurationSecs;
-                return result;
+                return maxWidth * this.PositionSecs / this.DurationSecs;
             }
         }
 

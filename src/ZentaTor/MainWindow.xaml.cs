@@ -282,8 +282,7 @@ namespace ZentaTor
             if (_viewModel.CurPlayItem == null || !_viewModel.CurPlayItem.IsMediaFileExist)
                 return;
 
-            string fileName = _viewModel.CurPlayItem.MediaFileFullPath;
-            demoPlayer.Source = new Uri(fileName);
+            demoPlayer.Source = new Uri(_viewModel.CurPlayItem.MediaFileFullPath);
         }
         private void PlayMedia()
         {
