@@ -57,7 +57,7 @@ namespace ZentaTor
         {
             get
             {
-                int result = 0;
+                int result = (int)LocalProfile.DolbyOff;
                 try
                 {
                     result = (int)Enum.Parse(typeof(LocalProfile), this.Profile, true);
